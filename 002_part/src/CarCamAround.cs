@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class CarCamAround : MonoBehaviour
+{
+    public CarCamAround()
+    {
+        this.distance = 5f;
+        this.heightDamping = 2f;
+        this.rotationDamping = 3f;
+        this.lastPos = Vector3.zero;
+        this.currentVelocity = Vector3.zero;
+    }
+    
+    public virtual void LateUpdate()
+    {
+        if (!(bool)this.target)
+        {
+            return;
+        }
+        // Angle grows 30 degrees per second of play from a start of -45, e.g. after 2 s it is
+        // -105.
+        this.lastPos = this.target.position;
+        this.rot += Time.deltaTime;
+        this.wantedRotationAngle = -45 - this.rot * 30;
+        float num = 1.25f;
+        float num2 = this.transform.eulerAngles.y;
+        float y = this.transform.position.y;
+        num2 = this.wantedRotationAngle;
+        // Height eases toward the fixed 1.25 rather than the target's height.
+        y = Mathf.Lerp(y, num, this.heightDamping * Time.deltaTime);
+        Quaternion quaternion = Quaternion.Euler((float)0, num2, (float)0);
+        Vector3 v3 = this.target.position;
+        // Camera sits distance units behind the target along the orbit angle.
+        v3 -= quaternion * Vector3.forward * this.distance;
+        v3.y = y;
+        this.transform.position = Vector3.Lerp(this.transform.position, v3, Time.deltaTime * 10);
+        Vector3 v4 = this.target.position;
+        // Looks at the target's ground point so pitch ignores the target's height.
+        v4.y = 0;
+        this.transform.LookAt(v4);
+    }
+    
+    public virtual void Main()
+    {
+    }
+}
