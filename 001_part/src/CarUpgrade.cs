@@ -468,51 +468,51 @@ public class CarUpgrade : MonoBehaviour {
 		LV_3.text 	= 	data.nItemLevel_danqi.ToString(); 
 		LV_4.text 	= 	data.nItemLevel_daodan.ToString(); 
 		 
-		float	nowjiasu = (100f / ((data._jiasu/0.12f) * 25f));
+		float	nowjiasu = (100f / ((data.nJiasu/0.12f) * 25f));
 		float nowj		 = float.Parse(nowjiasu.ToString("#0.00"));
 		Label_Now_1.text = nowj.ToString();
 		
-		float	Newjiasu = (100f / (((data._jiasu+0.002f)/0.12f) * 25f));
+		float	Newjiasu = (100f / (((data.nJiasu+0.002f)/0.12f) * 25f));
 		float Newj		 = float.Parse(Newjiasu.ToString("#0.00"));
 		Label_New_1.text = Newj.ToString();
 		
-		Label_Now_2.text 	= 	data._Maxjiasu.ToString();
+		Label_Now_2.text 	= 	data.nMaxjiasu.ToString();
 		if(data.nItemLevel_Maxjiasu >=1 && data.nItemLevel_Maxjiasu <= 10)
 		{
-			Label_New_2.text 	= 	(data._Maxjiasu+3).ToString();
+			Label_New_2.text 	= 	(data.nMaxjiasu+3).ToString();
 		}
 		else if(data.nItemLevel_Maxjiasu >=11 && data.nItemLevel_Maxjiasu <= 20)
 		{
-			Label_New_2.text 	= 	(data._Maxjiasu+2).ToString();
+			Label_New_2.text 	= 	(data.nMaxjiasu+2).ToString();
 		}else
 		{
-			Label_New_2.text 	= 	(data._Maxjiasu+1).ToString();
+			Label_New_2.text 	= 	(data.nMaxjiasu+1).ToString();
 		}
 		
 		 
-		float nDanqi 	= 	data._DanqiTime;
+		float nDanqi 	= 	data.nDanQiTime;
 		float nDanq		= float.Parse(nDanqi.ToString("#0.0"));
 		Label_Now_3.text 	= 	nDanq.ToString();
-		float nDanqi2		= data._DanqiTime + 0.1f;
+		float nDanqi2		= data.nDanQiTime + 0.1f;
 		float nDanq2		= float.Parse(nDanqi2.ToString("#0.0"));
 		Label_New_3.text	=	nDanq2.ToString();
 		int	nowdaodan  = 0;
-		if(data._DaodanTime <= 0)
+		if(data.nDaoDanTime <= 0)
 		{
 			nowdaodan = 100;
 		}else{
-			nowdaodan = (int)(data._DaodanTime * 100);
+			nowdaodan = (int)(data.nDaoDanTime * 100);
 			nowdaodan = 100 - nowdaodan;	
 		}
 		       
 		Label_Now_4.text 	= 	nowdaodan.ToString();
 		
 		int	Newdaodan = 0;
-		if(data._DaodanTime - 0.01f <= 0)
+		if(data.nDaoDanTime - 0.01f <= 0)
 		{
 			Newdaodan = 100;
 		}else{
-			Newdaodan = (int)((data._DaodanTime - 0.01f) * 100);
+			Newdaodan = (int)((data.nDaoDanTime - 0.01f) * 100);
 			Newdaodan = 100 - Newdaodan;	
 		}
 		         

@@ -4,11 +4,11 @@ public class LBHJ_Buy : MonoBehaviour {
 		
 		public UISprite spr;
 
-		public SDK_JiShu jishu;
-		public SDK_ItemSpree item;
-		public SDK_ShouChong shouchong;
-		public SDK_SJ shengji;
-		public  SDK_xinshou xinshou;
+		public OnBuyJiShuLibao jishu;
+		public OnBuyItem item;
+		public OnOneFenQian shouchong;
+		public OnShengji shengji;
+		public  OnBuyXinShouLibao xinshou;
 
 		
 		public void OnBuyLB()

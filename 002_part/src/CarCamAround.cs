@@ -4,6 +4,15 @@ using UnityEngine;
 [Serializable]
 public partial class CarCamAround : MonoBehaviour
 {
+    public Transform target;
+    public float distance;
+    public float heightDamping;
+    public float rotationDamping;
+    private Vector3 lastPos;
+    private Vector3 currentVelocity;
+    private float rot;
+    private float wantedRotationAngle;
+
     public CarCamAround()
     {
         this.distance = 5f;

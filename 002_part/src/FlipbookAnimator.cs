@@ -4,6 +4,16 @@ using UnityEngine;
 [Serializable]
 public partial class FlipbookAnimator : MonoBehaviour
 {
+    public int rowCount;
+    public int colCount;
+    public int fps;
+    public bool isLoop;
+    private bool isEnd;
+    private float curTime;
+    private float lastTime;
+    private int curCol;
+    private int curRow;
+
     public FlipbookAnimator()
     {
         this.rowCount = 1;

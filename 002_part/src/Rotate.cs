@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class Rotate : MonoBehaviour
 {
+    public Vector3 speed;
+
     public Rotate()
     {
     }

@@ -4,6 +4,10 @@ using UnityEngine;
 [Serializable]
 public partial class SetScrollSpeed : MonoBehaviour
 {
+    public float speed;
+    private float timer;
+    public bool flipDirection;
+
     public SetScrollSpeed()
     {
     }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the pickups (DengLong, HongBao); nothing of it is used.
+/// </summary>
+public class Gizmoses : MonoBehaviour
+{
+}
