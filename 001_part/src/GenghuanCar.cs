@@ -666,8 +666,7 @@ public class GenghuanCar : MonoBehaviour
             _gameDataManager.gameData._id = CarId;
             Player.GetInstance().SetPlayerCarId(CarId);
         }
-        // nId is the id before the step, not the one now selected.
-        print("当前车辆ID =" + nId);
+        print("当前车辆ID =" + _gameDataManager.gameData._id);
         this.RefresUI();
         _gameDataManager.Save();
     }
@@ -683,7 +682,7 @@ public class GenghuanCar : MonoBehaviour
         this.SetShuXing();
         if (_gameDataManager.gameData._id == 1001)
         {
-            Car_1.transform.localPosition = new Vector3(0.27f, 0.27f, 1.05f);
+            Car_1.transform.localPosition = new Vector3(0.28f, 0.27f, 1.05f);
             Car_2.transform.localPosition = new Vector3(0, 200, 0);
             Car_3.transform.localPosition = new Vector3(0, 200, 0);
             Car_4.transform.localPosition = new Vector3(0, 200, 0);

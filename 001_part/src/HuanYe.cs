@@ -151,9 +151,8 @@ public class HuanYe : MonoBehaviour {
     //向左滑动
     public void OnZhouButton()
     {
-		// The bound is list_count itself, so the index can reach list_count. Only 0 to 4 have a
-		// dot case.
-		if(Globe.list_currentIndex < Globe.list_count)
+		// The last page is list_count - 1, the fifth, which is the last dot case.
+		if(Globe.list_currentIndex < Globe.list_count - 1)
 		{
 			Globe.list_currentIndex++;
 		}
