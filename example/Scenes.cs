@@ -208,7 +208,8 @@ public static class Scenes
         socket.GetComponent<SocketUI>()._num = Make("Label_Num", socket.transform, typeof(UILabel)).GetComponent<UILabel>();
         RankingUI ranking = Make("RankingUI", hud.transform, typeof(UITextList), typeof(RankingUI)).GetComponent<RankingUI>();
         hud.AddComponent<ClosingRankingUI>()._rankingUI = ranking;
-        hud.AddComponent<Honor>();
+        hud.AddComponent<Honor>()._panel = Make("HonorPanel", hud.transform, typeof(UIPanel)).GetComponent<UIPanel>();
+        hud.GetComponent<Honor>()._panel.gameObject.SetActive(false);
         RaceUI race = hud.AddComponent<RaceUI>();
         race._gravitySensitive = 40f;
         race._steerSensitive = 1f;
