@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -12,6 +13,7 @@ public static class Play
 {
     public static void NewRun(string level = "Garage", Action<Player> before = null)
     {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "racing-tests-" + Guid.NewGuid().ToString("N") + ".prefs");
         typeof(Player).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Host.Reset();
