@@ -24,7 +24,12 @@ public static class Scenes
         roots.Clear();
         if (level == "Garage") BuildGarage();
         else if (level == "Xuanzhemoshi") BuildMap();
-        else BuildRace(level == "1000");
+        else
+        {
+            // The stage the map chose: its id is the race scene's name ("1003_2").
+            Player.GetInstance().player_guankaID = level;
+            BuildRace(level == "1000");
+        }
         foreach (GameObject root in roots.ToList()) WireTree(root.transform);
         foreach (GameObject root in roots) root.SetActive(true);
     }
@@ -160,7 +165,7 @@ public static class Scenes
         flipbook.fps = 10;
         Make("Scroll", car.transform, typeof(Renderer), typeof(SetScrollSpeed)).GetComponent<SetScrollSpeed>().speed = 1f;
         Make("Particle", car.transform, typeof(Renderer), typeof(ControlParticle));
-        GameObject camera = Make("Main Camera", null, typeof(CarCamAround));
+        GameObject camera = Make("MainCamera", null, typeof(CarCamAround));
         camera.transform.position = new Vector3(0f, 3f, -5f);
         camera.GetComponent<CarCamAround>().target = car.transform;
     }
