@@ -35,7 +35,13 @@ public static class Program
             switch (w[0])
             {
                 case "load": Host.LoadLevel(w[1]); Host.Frame(); break;
-                case "click": Click(Find(w[1]), w[2], w.Skip(3).ToArray()); Host.Frame(); break;
+                case "click":
+                    string level = Application.loadedLevelName;
+                    Click(Find(w[1]), w[2], w.Skip(3).ToArray());
+                    Host.Frame();
+                    // A scene the click loaded shows after its first frame.
+                    if (Application.loadedLevelName != level) Host.Frame();
+                    break;
                 case "wait": Host.Run(Parse<float>(w[1])); break;
                 case "tilt": Input.acceleration = new Vector3(Parse<float>(w[1]), 0f, 0f); Host.Frame(); break;
                 case "drag":
