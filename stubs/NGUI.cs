@@ -64,8 +64,6 @@ public abstract class UITweener : MonoBehaviour
     bool mStarted;
     float mWaited;
 
-    public float tweenFactor { get { return mFactor; } }
-
     float AmountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * Math.Sign(mAmountPerDelta); } }
 
     public void PlayForward() { Play(true); }

@@ -55,7 +55,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger = true;
 
         internal virtual Vector3 Half { get { return Vector3.zero; } }
         internal virtual Vector3 Center { get { return transform.position; } }

@@ -26,7 +26,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return mParent == null ? this : mParent.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 lossyScale { get { return mParent == null ? localScale : Vector3.Scale(mParent.lossyScale, localScale); } }
@@ -49,16 +48,11 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
-        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
+        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
 
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
-        public void LookAt(Transform target) { LookAt(target.position); }
 
         /// <summary>Finds a child by name or by a path such as "a/b", inactive ones too.</summary>
         public Transform FindChild(string path)
@@ -71,8 +65,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public Transform Find(string path) { return FindChild(path); }
 
         /// <summary>The children, as foreach over a Transform gives them in Unity.</summary>
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }

@@ -23,7 +23,6 @@ namespace UnityEngine
 
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             task = Post(url, form);
         }
 
@@ -43,7 +42,6 @@ namespace UnityEngine
             }
         }
 
-        public string url { get; private set; }
         public bool isDone { get { return task.IsCompleted; } }
         /// <summary>Null when the request succeeded.</summary>
         public string error { get { return isDone ? mError : null; } }
