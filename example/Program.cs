@@ -34,7 +34,11 @@ public static class Program
         {
             switch (w[0])
             {
-                case "load": Host.LoadLevel(w[1]); Host.Frame(); break;
+                case "load":
+                    Scenes.RaceType = w.Length > 2 ? Parse<int>(w[2]) : 0;
+                    Host.LoadLevel(w[1]);
+                    Host.Frame();
+                    break;
                 case "click":
                     string level = Application.loadedLevelName;
                     Click(Find(w[1]), w[2], w.Skip(3).ToArray());

@@ -14,6 +14,9 @@ public static class Scenes
 {
     static readonly List<GameObject> roots = new List<GameObject>();
 
+    /// <summary>The race type the map chose with the stage (`load NAME TYPE`): 0 stage, 1 honour, 2 timed.</summary>
+    public static int RaceType;
+
     public static void Install()
     {
         Host.BuildScene = Build;
@@ -26,12 +29,28 @@ public static class Scenes
         else if (level == "Xuanzhemoshi") BuildMap();
         else
         {
-            // The stage the map chose: its id is the race scene's name ("1003_2").
-            Player.GetInstance().player_guankaID = level;
+            // The stage and race type the map chose: the stage id is the race scene's name
+            // ("1003_2") and its level is its number in WinUI's order.
+            Player player = Player.GetInstance();
+            player.player_guankaID = level;
+            player.curLevelID = LevelNumber(level);
+            player.LeiXing = RaceType;
             BuildRace(level == "1000");
         }
         foreach (GameObject root in roots.ToList()) WireTree(root.transform);
         foreach (GameObject root in roots) root.SetActive(true);
+    }
+
+    /// <summary>"1001_1" is 1 ... "1005_5" is 25: group g and stage s give (g-1001)*5+s; another name is 0.</summary>
+    static int LevelNumber(string level)
+    {
+        string[] parts = level.Split('_');
+        int g, s;
+        if (parts.Length == 2 && int.TryParse(parts[0], out g) && int.TryParse(parts[1], out s) && g >= 1001 && g <= 1005 && s >= 1 && s <= 5)
+        {
+            return (g - 1001) * 5 + s;
+        }
+        return 0;
     }
 
     /// <summary>Makes an object under parent (a root when null) carrying the given components.</summary>

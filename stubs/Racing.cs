@@ -2,6 +2,7 @@
 // components with the members the scripts use. They drive nothing; their values are fields that
 // the example's `set` and the tests write.
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class TrackManager : MonoBehaviour
@@ -10,8 +11,19 @@ public class TrackManager : MonoBehaviour
 
     public Transform _PlayerCar;
     public bool _IsStarted;
-    /// <summary>The cars' transforms in race order.</summary>
-    public ArrayList _carList = new ArrayList();
+    ArrayList mCarList = new ArrayList();
+
+    /// <summary>The cars' transforms in race order: the car furthest along the track (z) first.</summary>
+    public ArrayList _carList
+    {
+        get
+        {
+            Transform[] order = mCarList.Cast<Transform>().OrderByDescending(t => t.position.z).ToArray();
+            mCarList.Clear();
+            mCarList.AddRange(order);
+            return mCarList;
+        }
+    }
 
     public static TrackManager GetInstance() { return mInstance; }
 

@@ -25,6 +25,7 @@ public static class Play
         Input.mouseX = 0f;
         Application.platform = RuntimePlatform.LinuxPlayer;
         Screen.width = 1280;
+        Scenes.RaceType = 0;
         if (before != null) before(Player.GetInstance());
         Scenes.Install();
         Host.LoadLevel(level);

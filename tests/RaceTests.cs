@@ -207,28 +207,42 @@ public class RaceTests
         Assert.Equal(0, Play.Get<AudioSource>("PlayerCar").playCount);
     }
 
+    /// <summary>Loads a race from the Garage as the example's `load NAME [TYPE]` does.</summary>
+    static void Load(string command, Action<Player> before = null)
+    {
+        Play.NewRun("Garage", before);
+        Program.Run("load " + command);
+    }
+
     [Fact]
     public void RaceEndShowsTheResultAndOffersTheStageAwards()
     {
-        Play.NewRun("1001_1", p => p.curLevelID = 5);
+        Load("1005_5");
+        Play.Obj("Car_AI2").transform.localPosition = new Vector3(0f, 0f, 50f);
         Hud.ShowWin(125.5f, 1, 2, 33.7f, 0, 100, 50, 150, 2, 1);
         Assert.Equal("2 5 500 100 50 150 33", Labels("_minuteLabel", "_secondLabel", "_millisecondLabel", "_goldLabel", "_rewardGoldLabel", "_totalGoldLabel1", "_DriftLabel"));
         Assert.Equal(new[] { true, true, false }, new[] { 1, 2, 3 }.Select(i => Play.Obj("HUD/_star/star" + i).activeSelf));
         Assert.Equal("no1", Play.Sprite("HUD/_cup"));
         Assert.Equal("第 1 名", Play.Text("HUD/_playerRanking"));
         Assert.True(Play.Obj("HUD/_winPanel").activeSelf);
-        Assert.Equal(new[] { "1.Player", "2.AI 1", "3.AI 2", "4.AI 3" }, Play.Get<UITextList>("HUD/RankingUI").lines);
-        Assert.Equal(new[] { "FinishLevel 5" }, AndroidActivity.Calls);
+        Assert.Equal(new[] { "1.AI 2", "2.Player", "3.AI 1", "4.AI 3" }, Play.Get<UITextList>("HUD/RankingUI").lines);
+        Assert.Equal(new[] { "FinishLevel 25" }, AndroidActivity.Calls);
         Host.Run(0.9f);
         Assert.Empty(AndroidActivity.Orders);
         Host.Run(0.3f);
         Assert.Equal(new[] { "004", "008", "008" }, AndroidActivity.Orders);
+
+        Load("1001_2");
+        Hud.ShowWin(125.5f, 1, 2, 33.7f, 0, 100, 50, 150, 2, 1);
+        Host.Run(1.2f);
+        Assert.Equal(new[] { "FinishLevel 2" }, AndroidActivity.Calls);
+        Assert.Equal(new[] { "004", "008" }, AndroidActivity.Orders);
     }
 
     [Fact]
     public void RaceEndFollowsTheRaceType()
     {
-        Play.NewRun("1001_1", p => AndroidActivity.Settings["DropD_Function"] = "0");
+        Load("2001_1", p => AndroidActivity.Settings["DropD_Function"] = "0");
         Hud.ShowLose(80f, 0, 0, 0f, 0, 0, 0, 0, 0, 4);
         Assert.Equal("dikuang_shibai", Play.Sprite("HUD/_cup"));
         Assert.False(Play.Obj("HUD/_star/star1").activeSelf);
@@ -237,17 +251,21 @@ public class RaceTests
         Host.Run(1.2f);
         Assert.Equal(new[] { "004" }, AndroidActivity.Orders);
 
-        Play.NewRun("1001_1", p => p.LeiXing = 2);
-        Hud.ShowWin(95.5f, 0, 0, 0f, 0, 0, 0, 0, 0, 1);
-        Assert.Equal((95.5f, 0), (Me.PHB_Player_Time, Me.rongyu_number));
+        Load("1002_1 2");
+        Hud.ShowWin(91f, 0, 0, 0f, 0, 0, 0, 0, 0, 1);
+        Program.Run("load 1002_1 2");
+        Hud.ShowWin(88.25f, 0, 0, 0f, 0, 0, 0, 0, 0, 1);
+        Assert.Equal((88.25f, 0), (Me.PHB_Player_Time, Me.rongyu_number));
         Assert.Empty(AndroidActivity.Calls);
 
-        Play.NewRun("1001_1", p => p.LeiXing = 1);
+        Load("1002_1 1");
         GameObject honour = Play.Get<Honor>("HUD")._panel.gameObject;
         Assert.False(honour.activeSelf);
         Hud.ShowWin(95.5f, 0, 0, 0f, 0, 0, 0, 0, 3, 2);
         Assert.True(honour.activeSelf);
         Assert.Equal((4, 0f), (Me.rongyu_number, Me.PHB_Player_Time));
+        Program.Run("click HUD/_winPanel/WinUI returnHall");
+        Assert.Equal("4", Play.Text("PanelUI/rongyu"));
     }
 
     static void ReturnHall(string level, Action<Player> before)
