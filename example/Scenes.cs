@@ -164,6 +164,28 @@ public static class Scenes
             Make(t.Name, ui.transform, t);
         }
 
+        // The buy scripts switch the car select's own widgets and write the Garage's gold.
+        GenghuanCar select = ui.transform.FindChild("Button_right").GetComponent<GenghuanCar>();
+        InitUI menu = ui.GetComponent<InitUI>();
+        Wire(select);
+        Wire(menu);
+        OnBuyOneCars buyOne = ui.transform.FindChild("OnBuyOneCars").GetComponent<OnBuyOneCars>();
+        buyOne._suo = select._suo;
+        buyOne._xuanzeditu = select._XuanzeGuanka;
+        buyOne._goumaiCar = select._GoumaiCar;
+        buyOne.Ok_gaizhuang = select._Gaizhuang_yes;
+        buyOne.No_gaizhuang = select.sprite_jinbigoumai;
+        buyOne.gold = menu._goldNumber;
+        BuyCar buyCar = ui.transform.FindChild("BuyCar").GetComponent<BuyCar>();
+        buyCar._suo = select._suo;
+        buyCar._xuanzeditu = select._XuanzeGuanka;
+        buyCar._goumaiCar = select._GoumaiCar;
+        BuyLiBao packs = ui.transform.FindChild("BuyLiBao").GetComponent<BuyLiBao>();
+        packs._suo = select._suo;
+        packs._xuanzeditu = select._XuanzeGuanka;
+        packs._lijigoumai = select._GoumaiCar;
+        ui.transform.FindChild("Danqi").GetComponent<Danqi>().gold = menu._goldNumber;
+
         // The pack panel holds the pack list, whose buttons LB_Butoon switches.
         JHLB_Close close = ui.transform.FindChild("JHLB_Close").GetComponent<JHLB_Close>();
         GameObject panel = Make("panel", close.transform, typeof(UIPanel));

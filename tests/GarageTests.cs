@@ -85,6 +85,8 @@ public class GarageTests
         TextWriter console = Console.Out;
         Console.SetOut(printed);
         try { select.OnYouButton(); } finally { Console.SetOut(console); }
+        Host.Frame();
+        Assert.InRange(Bar(R + "/_tiao1"), 0.51f, 0.74f);
         Host.Run(0.3f);
         Assert.Contains("当前车辆ID =1006", printed.ToString());
         Assert.Equal(1006, player.Id);
@@ -114,27 +116,24 @@ public class GarageTests
     [Fact]
     public void BuyingACarWithGoldChargesItsPriceOrOffersGold()
     {
-        Play.NewRun("Garage", p => p.SetPlayerCarId(1006));
+        Play.NewRun("Garage", p => { p._gold = 100000; p.SetPlayerCarId(1002); });
         Player player = Player.GetInstance();
         OnBuyOneCars buy = Play.Get<OnBuyOneCars>("PanelUI/OnBuyOneCars");
+        Func<Vector3[]> widgets = () => new[] { "_suo", "sprite_jinbigoumai", "_GoumaiCar", "_XuanzeGuanka", "_Gaizhuang_yes" }.Select(w => Scale(R + "/" + w)).ToArray();
+        buy.OnBuyOneCar();
+        Assert.Equal(40000, player._gold);
+        Assert.Equal("40000", Play.Text("PanelUI/_goldNumber"));
+        Assert.Equal(new[] { Vector3.zero, Vector3.zero, Vector3.zero, Vector3.one, Vector3.one }, widgets());
+        Assert.True(Saved().Carlock_two);
+        Assert.Empty(AndroidActivity.Orders);
+
+        Play.Get<GenghuanCar>(R).OnZhuoButton();
         buy.OnBuyOneCar();
         Assert.Equal(new[] { "007" }, AndroidActivity.Orders);
         Assert.Contains("007", Umeng.Analytics.Events);
-        Assert.Equal(20000, player._gold);
-        Assert.False(Saved().Carlock_six);
-
-        player._gold = 300000;
-        buy.OnBuyOneCar();
-        Assert.Equal(0, player._gold);
-        Assert.Equal("0", Play.Text("PanelUI/OnBuyOneCars/gold"));
-        Assert.Equal("0", Play.Text("PanelUI/_goldNumber"));
-        Assert.Equal(Vector3.zero, Scale("PanelUI/OnBuyOneCars/_suo"));
-        Assert.Equal(Vector3.one, Scale("PanelUI/OnBuyOneCars/_xuanzeditu"));
-        Assert.Equal(Vector3.zero, Scale("PanelUI/OnBuyOneCars/_goumaiCar"));
-        Assert.Equal(Vector3.one, Scale("PanelUI/OnBuyOneCars/Ok_gaizhuang"));
-        Assert.Equal(Vector3.zero, Scale("PanelUI/OnBuyOneCars/No_gaizhuang"));
-        Assert.True(Saved().Carlock_six);
-        Assert.Single(AndroidActivity.Orders);
+        Assert.Equal(40000, player._gold);
+        Assert.Equal(new[] { Vector3.one, Vector3.one, Vector3.one, Vector3.zero, Vector3.zero }, widgets());
+        Assert.False(Saved().Carlock_three);
 
         Time.timeScale = 0f;
         buy.OnCloseOneCar();
@@ -168,20 +167,16 @@ public class GarageTests
         buy.OnBuyOneCar();
         Assert.Equal(new[] { "6 1 False 1200" }, AndroidActivity.Orders);
         Assert.False(Saved().Carlock_three);
-        Assert.Equal(Vector3.one, Scale("PanelUI/BuyCar/_suo"));
+        Assert.Equal(Vector3.one, Scale(R + "/_suo"));
 
         Player.GetInstance().IsCharge = false;
         buy.OnBuyOneCar();
         Assert.Single(AndroidActivity.Orders);
         Assert.True(Saved().Carlock_three);
-        Assert.Equal(Vector3.zero, Scale("PanelUI/BuyCar/_suo"));
-        Assert.Equal(Vector3.one, Scale("PanelUI/BuyCar/_xuanzeditu"));
-        Assert.Equal(Vector3.zero, Scale("PanelUI/BuyCar/_goumaiCar"));
-        Assert.Equal(new Vector3(0f, 10000f, 0f), Pos("PanelUI/BuyCar/_OneCar"));
-        Play.Get<GenghuanCar>(R).RefresUI();
-        Assert.Equal("logo_hummer", Play.Sprite(R + "/_biaoti"));
         Assert.Equal(Vector3.zero, Scale(R + "/_suo"));
         Assert.Equal(Vector3.one, Scale(R + "/_XuanzeGuanka"));
+        Assert.Equal(Vector3.zero, Scale(R + "/_GoumaiCar"));
+        Assert.Equal(new Vector3(0f, 10000f, 0f), Pos("PanelUI/BuyCar/_OneCar"));
     }
 
     [Fact]
@@ -218,7 +213,7 @@ public class GarageTests
         nitro.OnDanqi();
         Host.Run(0.3f);
         Assert.Equal(18500, player._gold);
-        Assert.Equal("18500", Play.Text("PanelUI/Danqi/gold"));
+        Assert.Equal("18500", Play.Text("PanelUI/_goldNumber"));
         Assert.Equal("3", Play.Text("PanelUI/Danqi/LV_3"));
         Assert.Equal("1500", Play.Text("PanelUI/Danqi/danqi_gold"));
         Assert.Equal("3.2", Play.Text("PanelUI/Danqi/Label_Now_3"));
@@ -266,7 +261,7 @@ public class GarageTests
         Assert.Equal("12", Play.Text("PanelUI/BuyLiBao/_daodan"));
         Assert.Equal("12", Play.Text("PanelUI/_danqi"));
         Assert.True(Saved().Carlock_four);
-        Assert.Equal(Vector3.zero, Scale("PanelUI/BuyLiBao/_suo"));
+        Assert.Equal(Vector3.zero, Scale(R + "/_suo"));
         Assert.Equal(Vector3.zero, Scale("PanelUI/BuyLiBao/_JiShuLibao"));
         Assert.Equal(new Vector3(0f, 8000f, 0f), Pos("PanelUI/BuyLiBao/_JiShuLiBao"));
 

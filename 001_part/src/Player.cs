@@ -316,7 +316,6 @@ public class Player
         player_name = name;
         PlayerPrefs.SetString(nameof(player_name), name);
         PlayerPrefs.Save();
-        Notify();
     }
 
     /// <summary>
