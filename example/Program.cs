@@ -14,6 +14,9 @@ public static class Program
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         if (args.Contains("android")) Application.platform = RuntimePlatform.Android;
+        // The device's screen width: "width 1920".
+        int width = Array.IndexOf(args, "width");
+        if (width >= 0) Screen.width = Parse<int>(args[width + 1]);
         Scenes.Install();
         Host.LoadLevel("Garage");
         Host.Frame();
@@ -92,15 +95,25 @@ public static class Program
         }
     }
 
+    /// <summary>
+    /// What only the activity's answer to a paid order calls. Billing answers unpaid, so no
+    /// player's click reaches it.
+    /// </summary>
+    static readonly string[] PaidAnswers = { "CarUpgrade.Upgrade" };
+
     /// <summary>Calls the public method of the object's component that has it, as an NGUI button does.</summary>
     static void Click(GameObject go, string method, string[] args)
     {
         if (!go.activeInHierarchy) throw new ArgumentException(go.name + " is not active");
+        // NGUI sends no click to a disabled button.
+        UIButton button = go.GetComponent<UIButton>();
+        if (button != null && !button.enabled) throw new ArgumentException(go.name + " is disabled");
         foreach (Component c in go.GetComponents<Component>())
         {
             MethodInfo m = c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= args.Length);
             if (m == null) continue;
+            if (PaidAnswers.Contains(c.GetType().Name + "." + method)) throw new ArgumentException(method + " answers a paid order; no click reaches it");
             ParameterInfo[] ps = m.GetParameters();
             object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
             try
@@ -158,6 +171,7 @@ public static class Program
             if (c is UISprite sprite) line += " sprite \"" + sprite.spriteName + "\"" + (sprite.fillAmount < 1f ? " fill " + sprite.fillAmount.ToString("0.##") : "");
             if (c is UIButton button) line += " button \"" + button.normalSprite + "\"" + (button.enabled ? "" : " disabled");
             if (c is UITextList list) line += " lines [" + string.Join(", ", list.lines) + "]";
+            if (c is CarWheel wheel) line += " angle " + wheel._currentWheelAngle;
         }
         Console.WriteLine(line);
         foreach (Transform child in t) Show(child, depth + 1);
