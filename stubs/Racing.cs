@@ -1,6 +1,6 @@
 // Stand-ins for the racing simulation (car physics, AI, track), which is not rebuilt: plain
 // components with the members the scripts use. They drive nothing; their values are fields that
-// the example's `set` and the tests write.
+// the example's `set` and the tests write, and TrackManager orders its cars by their positions.
 using System.Collections;
 using System.Linq;
 using UnityEngine;
