@@ -99,7 +99,7 @@ public static class Program
     /// What only the activity's answer to a paid order calls. Billing answers unpaid, so no
     /// player's click reaches it.
     /// </summary>
-    static readonly string[] PaidAnswers = { "CarUpgrade.Upgrade" };
+    static readonly string[] PaidAnswers = { "CarUpgrade.Upgrade", "SocketUI.AddSocket" };
 
     /// <summary>Calls the public method of the object's component that has it, as an NGUI button does.</summary>
     static void Click(GameObject go, string method, string[] args)

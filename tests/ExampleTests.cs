@@ -47,6 +47,12 @@ public class ExampleTests
         Assert.Contains("error: Upgrade answers a paid order", Run("click Sprite_shuxing/Button_gaizhuang Upgrade"));
         Assert.Equal(1, Player.GetInstance()._Car1.nItemLevel_jiasu);
 
+        Play.NewRun();
+        string socket = Run("load 1001_1", "click HUD/Button_Socket AddSocket", "click HUD/Button_Socket LaunchSocket");
+        Assert.Contains("error: AddSocket answers a paid order", socket);
+        Assert.Equal("0", Play.Text("HUD/Button_Socket/Label_Num"));
+        Assert.Equal(new[] { "008" }, AndroidActivity.Orders);
+
         Play.NewRun("Garage", p => p.SetItemNum(1, 2));
         string output = Run("load 1000", "set PlayerCar Transform.localPosition 0,0,30", "wait 0.1", "click HUD/Button_Socket LaunchSocket");
         Assert.Contains("error: Button_Socket is disabled", output);
