@@ -246,10 +246,10 @@ public class RaceTests
         Hud.ShowLose(80f, 0, 0, 0f, 0, 0, 0, 0, 0, 4);
         Assert.Equal("dikuang_shibai", Play.Sprite("HUD/_cup"));
         Assert.False(Play.Obj("HUD/_star/star1").activeSelf);
-        Assert.Equal(new[] { "FailLevel 0", "FinishLevel 0" }, AndroidActivity.Calls);
-        Assert.Equal((0f, 0), (Me.PHB_Player_Time, Me.rongyu_number));
+        Assert.Equal(new[] { "FailLevel 0" }, AndroidActivity.Calls);
+        Assert.Equal((0f, 0, false), (Me.PHB_Player_Time, Me.rongyu_number, Me.isVictory_flag));
         Host.Run(1.2f);
-        Assert.Equal(new[] { "004" }, AndroidActivity.Orders);
+        Assert.Empty(AndroidActivity.Orders);
 
         Load("1002_1 2");
         Hud.ShowWin(91f, 0, 0, 0f, 0, 0, 0, 0, 0, 1);

@@ -340,10 +340,17 @@ public class ShopTests
     public void WideScreenLayoutAndNavigationAtTheEndOfTheFrame()
     {
         Play.NewRun(before: p => Screen.width = 1920);
+        // The widgets as an NGUI scene places them: away from the origin of a root scaled to the screen.
+        Host.LoadLevel("Garage");
+        Play.Obj("PanelUI").transform.localScale = new Vector3(0.0025f, 0.0025f, 0.0025f);
         InitGuanKa layout = Play.Get<InitGuanKa>("PanelUI/InitGuanKa");
-        Assert.Equal(new Vector3(0f, -100f, 0f), layout.Button_kaishi.transform.localPosition);
-        Assert.Equal(new Vector3(0f, -100f, 0f), layout.Button_libao.transform.localPosition);
-        Assert.Equal(new Vector3(100f, 0f, 0f), layout._huadongtiao.transform.localPosition);
+        layout.Button_kaishi.transform.localPosition = new Vector3(300f, -200f, 0f);
+        layout.Button_libao.transform.localPosition = new Vector3(-300f, -200f, 0f);
+        layout._huadongtiao.transform.localPosition = new Vector3(0f, 250f, 0f);
+        Host.Frame();
+        Assert.Equal(new Vector3(300f, -300f, 0f), layout.Button_kaishi.transform.localPosition);
+        Assert.Equal(new Vector3(-300f, -300f, 0f), layout.Button_libao.transform.localPosition);
+        Assert.Equal(new Vector3(100f, 250f, 0f), layout._huadongtiao.transform.localPosition);
 
         Play.Get<OnGoDitu>("PanelUI/OnGoDitu").OnGoDituScene();
         Assert.Equal("Garage", Application.loadedLevelName);

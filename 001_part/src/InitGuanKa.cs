@@ -12,20 +12,20 @@ public class InitGuanKa : MonoBehaviour {
 		if(Screen.width >= 1920)
 		{
 			Vector2 temp;
-			temp.x = Button_kaishi.transform.position.x;
-			temp.y = Button_kaishi.transform.position.y-100f;
+			temp.x = Button_kaishi.transform.localPosition.x;
+			temp.y = Button_kaishi.transform.localPosition.y-100f;
 			
 			Button_kaishi.transform.localPosition = temp;
 
 			Vector2 temp2;
-			temp2.x = Button_libao.transform.position.x;
-			temp2.y = Button_libao.transform.position.y-100f;
+			temp2.x = Button_libao.transform.localPosition.x;
+			temp2.y = Button_libao.transform.localPosition.y-100f;
 			
 			Button_libao.transform.localPosition = temp2;
 
 			Vector2 temp3;
-			temp3.x = _huadongtiao.transform.position.x+100f;
-			temp3.y = _huadongtiao.transform.position.y;
+			temp3.x = _huadongtiao.transform.localPosition.x+100f;
+			temp3.y = _huadongtiao.transform.localPosition.y;
 			
 			_huadongtiao.transform.localPosition = temp3;
 

@@ -331,6 +331,7 @@ public class RaceUI : MonoBehaviour, ISDUILogic
         _uiHint.fontSize = size_;
         _uiHint.text = hint_;
         _uiHint.GetComponent<TweenScale>().ResetToBeginning();
+        _uiHint.GetComponent<TweenScale>().PlayForward();
         _uiHint.GetComponent<TweenAlpha>().ResetToBeginning();
         _uiHint.GetComponent<TweenAlpha>().duration = duration_;
         _uiHint.GetComponent<TweenAlpha>().PlayForward();
@@ -374,7 +375,11 @@ public class RaceUI : MonoBehaviour, ISDUILogic
         _playerRanking.text = "第 " + playerRanking_.ToString() + " 名";
 
         _winPanel.gameObject.SetActive(true);
-        StartCoroutine(ShowWinGift());
+        // Only a race won with stars reports the level finished and offers its award gifts.
+        if (starLevel_ > 0)
+        {
+            StartCoroutine(ShowWinGift());
+        }
 
         GetComponent<ClosingRankingUI>().Show();
 
@@ -393,7 +398,7 @@ public class RaceUI : MonoBehaviour, ISDUILogic
 
     #region ShowLastDrop
     /// <summary>
-    /// Runs for every result ShowWin shows. It sets isVictory_flag, waits one second, then offers
+    /// Runs for a result with stars. It sets isVictory_flag, waits one second, then offers
     /// the level's award gifts.
     /// </summary>
     IEnumerator ShowWinGift()
