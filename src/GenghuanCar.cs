@@ -60,80 +60,80 @@ public class GenghuanCar : MonoBehaviour
         {
             Player _player = Player.GetInstance();
 
-            float cd1 = 0;
-            float cd2 = 0;
-            float cd3 = 0;
-            float cd4 = 0;
+            float nJiasu = 0;
+            float nMaxjiasu = 0;
+            float nDanqiTime = 0;
+            float daodantime = 0;
 
 
-            float cs2 = 0;
-            float cs3 = 0;
-            float cs4 = 0;
-            float cs5 = 0;
+            float daodan = 0;
+            float jiasu = 0;
+            float Maxjiasu = 0;
+            float danqi = 0;
 
             // Acceleration is nJiasu divided by 0.4 and capped at 1: 0.3 gives 0.75, and 0.4 or
             // more fills the bar. Only the top is capped.
-            cd1 = _player._Car1.nJiasu / 0.4f;
-            if (cd1 >= 1)
+            nJiasu = _player._Car1.nJiasu / 0.4f;
+            if (nJiasu >= 1)
             {
-                cs3 = 1;
+                jiasu = 1;
             }
             else
             {
-                cs3 = cd1;
+                jiasu = nJiasu;
             }
 
             // A top speed of 700 or more fills the bar. Larger values are capped at 1.
-            cd2 = _player._Car1.nMaxjiasu / 700;
-            if (cd2 >= 1)
+            nMaxjiasu = _player._Car1.nMaxjiasu / 700;
+            if (nMaxjiasu >= 1)
             {
-                cs4 = 1;
+                Maxjiasu = 1;
             }
             else
             {
-                cs4 = cd2;
+                Maxjiasu = nMaxjiasu;
             }
 
             // A nitro time of 15 or more fills the bar; 7.5 gives 0.5.
-            cd3 = _player._Car1.nDanQiTime / 15;
-            if (cd3 >= 1)
+            nDanqiTime = _player._Car1.nDanQiTime / 15;
+            if (nDanqiTime >= 1)
             {
-                cs5 = 1;
+                danqi = 1;
             }
             else
             {
-                cs5 = cd3;
+                danqi = nDanqiTime;
             }
 
             // The missile bar is inverted: a shorter cooldown gives a longer bar. For example,
             // 0.25 gives 0.75, and zero or less gives a full bar. No lower bound is applied, so a
             // value above 1 yields a negative x scale.
-            cd4 = _player._Car1.nDaoDanTime;
-            if (cd4 <= 0)
+            daodantime = _player._Car1.nDaoDanTime;
+            if (daodantime <= 0)
             {
-                cs2 = 1;
+                daodan = 1;
             }
             else
             {
-                cs2 = 1 - cd4;
+                daodan = 1 - daodantime;
             }
 
 
             // Seeding _NowData here matters because SetShuXing uses it as the tween start on the
             // first car change. Without it, the first animation would start from whatever _NowData
             // held before this screen opened.
-            _player._NowData._jiasu = cs3;
-            _player._NowData._Maxjiasu = cs4;
-            _player._NowData._danqi = cs5;
-            _player._NowData._daodan = cs2;
+            _player._NowData._jiasu = jiasu;
+            _player._NowData._Maxjiasu = Maxjiasu;
+            _player._NowData._danqi = danqi;
+            _player._NowData._daodan = daodan;
 
 
             // This scaling is repeated in SetShuXing. The two must stay identical, or the first
             // animation would start from a width that does not match the tween target.
-            _tiao1.transform.localScale = new Vector3(cs3, 1, 1);
-            _tiao2.transform.localScale = new Vector3(cs4, 1, 1);
-            _tiao3.transform.localScale = new Vector3(cs5, 1, 1);
-            _tiao4.transform.localScale = new Vector3(cs2, 1, 1);
+            _tiao1.transform.localScale = new Vector3(jiasu, 1, 1);
+            _tiao2.transform.localScale = new Vector3(Maxjiasu, 1, 1);
+            _tiao3.transform.localScale = new Vector3(danqi, 1, 1);
+            _tiao4.transform.localScale = new Vector3(daodan, 1, 1);
             _biaoti.spriteName = "logo_TT";
 
             _Gaizhuang_yes.transform.localScale = new Vector3(1, 1, 1);
@@ -156,67 +156,67 @@ public class GenghuanCar : MonoBehaviour
         {
             Player _player = Player.GetInstance();
 
-            float cd1 = 0;
-            float cd2 = 0;
-            float cd3 = 0;
-            float cd4 = 0;
+            float nJiasu = 0;
+            float nMaxjiasu = 0;
+            float nDanqiTime = 0;
+            float daodantime = 0;
 
 
-            float cs2 = 0;
-            float cs3 = 0;
-            float cs4 = 0;
-            float cs5 = 0;
+            float daodan = 0;
+            float jiasu = 0;
+            float Maxjiasu = 0;
+            float danqi = 0;
 
-            cd1 = _player._Car2.nJiasu / 0.4f;
-            if (cd1 >= 1)
+            nJiasu = _player._Car2.nJiasu / 0.4f;
+            if (nJiasu >= 1)
             {
-                cs3 = 1;
+                jiasu = 1;
             }
             else
             {
-                cs3 = cd1;
+                jiasu = nJiasu;
             }
 
-            cd2 = _player._Car2.nMaxjiasu / 700;
-            if (cd2 >= 1)
+            nMaxjiasu = _player._Car2.nMaxjiasu / 700;
+            if (nMaxjiasu >= 1)
             {
-                cs4 = 1;
+                Maxjiasu = 1;
             }
             else
             {
-                cs4 = cd2;
+                Maxjiasu = nMaxjiasu;
             }
 
-            cd3 = _player._Car2.nDanQiTime / 15;
-            if (cd3 >= 1)
+            nDanqiTime = _player._Car2.nDanQiTime / 15;
+            if (nDanqiTime >= 1)
             {
-                cs5 = 1;
+                danqi = 1;
             }
             else
             {
-                cs5 = cd3;
+                danqi = nDanqiTime;
             }
 
-            cd4 = _player._Car2.nDaoDanTime;
-            if (cd4 <= 0)
+            daodantime = _player._Car2.nDaoDanTime;
+            if (daodantime <= 0)
             {
-                cs2 = 1;
+                daodan = 1;
             }
             else
             {
-                cs2 = 1 - cd4;
+                daodan = 1 - daodantime;
             }
 
 
-            _player._NowData._jiasu = cs3;
-            _player._NowData._Maxjiasu = cs4;
-            _player._NowData._danqi = cs5;
-            _player._NowData._daodan = cs2;
+            _player._NowData._jiasu = jiasu;
+            _player._NowData._Maxjiasu = Maxjiasu;
+            _player._NowData._danqi = danqi;
+            _player._NowData._daodan = daodan;
 
-            _tiao1.transform.localScale = new Vector3(cs3, 1, 1);
-            _tiao2.transform.localScale = new Vector3(cs4, 1, 1);
-            _tiao3.transform.localScale = new Vector3(cs5, 1, 1);
-            _tiao4.transform.localScale = new Vector3(cs2, 1, 1);
+            _tiao1.transform.localScale = new Vector3(jiasu, 1, 1);
+            _tiao2.transform.localScale = new Vector3(Maxjiasu, 1, 1);
+            _tiao3.transform.localScale = new Vector3(danqi, 1, 1);
+            _tiao4.transform.localScale = new Vector3(daodan, 1, 1);
             _biaoti.spriteName = "logo_baoshijie";
             Car_2.transform.localPosition = new Vector3(0.28f, 0.28f, 1.05f);
             Car_1.transform.localPosition = new Vector3(0, 200, 0);
@@ -252,67 +252,67 @@ public class GenghuanCar : MonoBehaviour
         {
             Player _player = Player.GetInstance();
 
-            float cd1 = 0;
-            float cd2 = 0;
-            float cd3 = 0;
-            float cd4 = 0;
+            float nJiasu = 0;
+            float nMaxjiasu = 0;
+            float nDanqiTime = 0;
+            float daodantime = 0;
 
 
-            float cs2 = 0;
-            float cs3 = 0;
-            float cs4 = 0;
-            float cs5 = 0;
+            float daodan = 0;
+            float jiasu = 0;
+            float Maxjiasu = 0;
+            float danqi = 0;
 
-            cd1 = _player._Car3.nJiasu / 0.4f;
-            if (cd1 >= 1)
+            nJiasu = _player._Car3.nJiasu / 0.4f;
+            if (nJiasu >= 1)
             {
-                cs3 = 1;
+                jiasu = 1;
             }
             else
             {
-                cs3 = cd1;
+                jiasu = nJiasu;
             }
 
-            cd2 = _player._Car3.nMaxjiasu / 700;
-            if (cd2 >= 1)
+            nMaxjiasu = _player._Car3.nMaxjiasu / 700;
+            if (nMaxjiasu >= 1)
             {
-                cs4 = 1;
+                Maxjiasu = 1;
             }
             else
             {
-                cs4 = cd2;
+                Maxjiasu = nMaxjiasu;
             }
 
-            cd3 = _player._Car3.nDanQiTime / 15;
-            if (cd3 >= 1)
+            nDanqiTime = _player._Car3.nDanQiTime / 15;
+            if (nDanqiTime >= 1)
             {
-                cs5 = 1;
+                danqi = 1;
             }
             else
             {
-                cs5 = cd3;
+                danqi = nDanqiTime;
             }
 
-            cd4 = _player._Car3.nDaoDanTime;
-            if (cd4 <= 0)
+            daodantime = _player._Car3.nDaoDanTime;
+            if (daodantime <= 0)
             {
-                cs2 = 1;
+                daodan = 1;
             }
             else
             {
-                cs2 = 1 - cd4;
+                daodan = 1 - daodantime;
             }
 
 
-            _player._NowData._jiasu = cs3;
-            _player._NowData._Maxjiasu = cs4;
-            _player._NowData._danqi = cs5;
-            _player._NowData._daodan = cs2;
+            _player._NowData._jiasu = jiasu;
+            _player._NowData._Maxjiasu = Maxjiasu;
+            _player._NowData._danqi = danqi;
+            _player._NowData._daodan = daodan;
 
-            _tiao1.transform.localScale = new Vector3(cs3, 1, 1);
-            _tiao2.transform.localScale = new Vector3(cs4, 1, 1);
-            _tiao3.transform.localScale = new Vector3(cs5, 1, 1);
-            _tiao4.transform.localScale = new Vector3(cs2, 1, 1);
+            _tiao1.transform.localScale = new Vector3(jiasu, 1, 1);
+            _tiao2.transform.localScale = new Vector3(Maxjiasu, 1, 1);
+            _tiao3.transform.localScale = new Vector3(danqi, 1, 1);
+            _tiao4.transform.localScale = new Vector3(daodan, 1, 1);
             _biaoti.spriteName = "logo_hummer";
             _gold.text = 120000.ToString();
             Car_3.transform.localPosition = new Vector3(0.6f, 0.19f, 1.05f);
@@ -342,67 +342,67 @@ public class GenghuanCar : MonoBehaviour
         {
             Player _player = Player.GetInstance();
 
-            float cd1 = 0;
-            float cd2 = 0;
-            float cd3 = 0;
-            float cd4 = 0;
+            float nJiasu = 0;
+            float nMaxjiasu = 0;
+            float nDanqiTime = 0;
+            float daodantime = 0;
 
 
-            float cs2 = 0;
-            float cs3 = 0;
-            float cs4 = 0;
-            float cs5 = 0;
+            float daodan = 0;
+            float jiasu = 0;
+            float Maxjiasu = 0;
+            float danqi = 0;
 
-            cd1 = _player._Car4.nJiasu / 0.4f;
-            if (cd1 >= 1)
+            nJiasu = _player._Car4.nJiasu / 0.4f;
+            if (nJiasu >= 1)
             {
-                cs3 = 1;
+                jiasu = 1;
             }
             else
             {
-                cs3 = cd1;
+                jiasu = nJiasu;
             }
 
-            cd2 = _player._Car4.nMaxjiasu / 700;
-            if (cd2 >= 1)
+            nMaxjiasu = _player._Car4.nMaxjiasu / 700;
+            if (nMaxjiasu >= 1)
             {
-                cs4 = 1;
+                Maxjiasu = 1;
             }
             else
             {
-                cs4 = cd2;
+                Maxjiasu = nMaxjiasu;
             }
 
-            cd3 = _player._Car4.nDanQiTime / 15;
-            if (cd3 >= 1)
+            nDanqiTime = _player._Car4.nDanQiTime / 15;
+            if (nDanqiTime >= 1)
             {
-                cs5 = 1;
+                danqi = 1;
             }
             else
             {
-                cs5 = cd3;
+                danqi = nDanqiTime;
             }
 
-            cd4 = _player._Car4.nDaoDanTime;
-            if (cd4 <= 0)
+            daodantime = _player._Car4.nDaoDanTime;
+            if (daodantime <= 0)
             {
-                cs2 = 1;
+                daodan = 1;
             }
             else
             {
-                cs2 = 1 - cd4;
+                daodan = 1 - daodantime;
             }
 
-            _player._NowData._jiasu = cs3;
-            _player._NowData._Maxjiasu = cs4;
-            _player._NowData._danqi = cs5;
-            _player._NowData._daodan = cs2;
+            _player._NowData._jiasu = jiasu;
+            _player._NowData._Maxjiasu = Maxjiasu;
+            _player._NowData._danqi = danqi;
+            _player._NowData._daodan = daodan;
 
 
-            _tiao1.transform.localScale = new Vector3(cs3, 1, 1);
-            _tiao2.transform.localScale = new Vector3(cs4, 1, 1);
-            _tiao3.transform.localScale = new Vector3(cs5, 1, 1);
-            _tiao4.transform.localScale = new Vector3(cs2, 1, 1);
+            _tiao1.transform.localScale = new Vector3(jiasu, 1, 1);
+            _tiao2.transform.localScale = new Vector3(Maxjiasu, 1, 1);
+            _tiao3.transform.localScale = new Vector3(danqi, 1, 1);
+            _tiao4.transform.localScale = new Vector3(daodan, 1, 1);
             _biaoti.spriteName = "logo_audiu";
             _gold.text = 180000.ToString();
             Car_4.transform.localPosition = new Vector3(0.5f, 0.26f, 1.05f);
@@ -432,67 +432,67 @@ public class GenghuanCar : MonoBehaviour
         {
             Player _player = Player.GetInstance();
 
-            float cd1 = 0;
-            float cd2 = 0;
-            float cd3 = 0;
-            float cd4 = 0;
+            float nJiasu = 0;
+            float nMaxjiasu = 0;
+            float nDanqiTime = 0;
+            float daodantime = 0;
 
 
-            float cs2 = 0;
-            float cs3 = 0;
-            float cs4 = 0;
-            float cs5 = 0;
+            float daodan = 0;
+            float jiasu = 0;
+            float Maxjiasu = 0;
+            float danqi = 0;
 
-            cd1 = _player._Car5.nJiasu / 0.4f;
-            if (cd1 >= 1)
+            nJiasu = _player._Car5.nJiasu / 0.4f;
+            if (nJiasu >= 1)
             {
-                cs3 = 1;
+                jiasu = 1;
             }
             else
             {
-                cs3 = cd1;
+                jiasu = nJiasu;
             }
 
-            cd2 = _player._Car5.nMaxjiasu / 700;
-            if (cd2 >= 1)
+            nMaxjiasu = _player._Car5.nMaxjiasu / 700;
+            if (nMaxjiasu >= 1)
             {
-                cs4 = 1;
+                Maxjiasu = 1;
             }
             else
             {
-                cs4 = cd2;
+                Maxjiasu = nMaxjiasu;
             }
 
-            cd3 = _player._Car5.nDanQiTime / 15;
-            if (cd3 >= 1)
+            nDanqiTime = _player._Car5.nDanQiTime / 15;
+            if (nDanqiTime >= 1)
             {
-                cs5 = 1;
+                danqi = 1;
             }
             else
             {
-                cs5 = cd3;
+                danqi = nDanqiTime;
             }
 
-            cd4 = _player._Car5.nDaoDanTime;
-            if (cd4 <= 0)
+            daodantime = _player._Car5.nDaoDanTime;
+            if (daodantime <= 0)
             {
-                cs2 = 1;
+                daodan = 1;
             }
             else
             {
-                cs2 = 1 - cd4;
+                daodan = 1 - daodantime;
             }
 
-            _player._NowData._jiasu = cs3;
-            _player._NowData._Maxjiasu = cs4;
-            _player._NowData._danqi = cs5;
-            _player._NowData._daodan = cs2;
+            _player._NowData._jiasu = jiasu;
+            _player._NowData._Maxjiasu = Maxjiasu;
+            _player._NowData._danqi = danqi;
+            _player._NowData._daodan = daodan;
 
 
-            _tiao1.transform.localScale = new Vector3(cs3, 1, 1);
-            _tiao2.transform.localScale = new Vector3(cs4, 1, 1);
-            _tiao3.transform.localScale = new Vector3(cs5, 1, 1);
-            _tiao4.transform.localScale = new Vector3(cs2, 1, 1);
+            _tiao1.transform.localScale = new Vector3(jiasu, 1, 1);
+            _tiao2.transform.localScale = new Vector3(Maxjiasu, 1, 1);
+            _tiao3.transform.localScale = new Vector3(danqi, 1, 1);
+            _tiao4.transform.localScale = new Vector3(daodan, 1, 1);
             _biaoti.spriteName = "logo_lanbo";
             _gold.text = 240000.ToString();
             Car_5.transform.localPosition = new Vector3(0.4f, 0.221f, 1.05f);
@@ -523,67 +523,67 @@ public class GenghuanCar : MonoBehaviour
         {
             Player _player = Player.GetInstance();
 
-            float cd1 = 0;
-            float cd2 = 0;
-            float cd3 = 0;
-            float cd4 = 0;
+            float nJiasu = 0;
+            float nMaxjiasu = 0;
+            float nDanqiTime = 0;
+            float daodantime = 0;
 
 
-            float cs2 = 0;
-            float cs3 = 0;
-            float cs4 = 0;
-            float cs5 = 0;
+            float daodan = 0;
+            float jiasu = 0;
+            float Maxjiasu = 0;
+            float danqi = 0;
 
-            cd1 = _player._Car6.nJiasu / 0.4f;
-            if (cd1 >= 1)
+            nJiasu = _player._Car6.nJiasu / 0.4f;
+            if (nJiasu >= 1)
             {
-                cs3 = 1;
+                jiasu = 1;
             }
             else
             {
-                cs3 = cd1;
+                jiasu = nJiasu;
             }
 
-            cd2 = _player._Car6.nMaxjiasu / 700;
-            if (cd2 >= 1)
+            nMaxjiasu = _player._Car6.nMaxjiasu / 700;
+            if (nMaxjiasu >= 1)
             {
-                cs4 = 1;
+                Maxjiasu = 1;
             }
             else
             {
-                cs4 = cd2;
+                Maxjiasu = nMaxjiasu;
             }
 
-            cd3 = _player._Car6.nDanQiTime / 15;
-            if (cd3 >= 1)
+            nDanqiTime = _player._Car6.nDanQiTime / 15;
+            if (nDanqiTime >= 1)
             {
-                cs5 = 1;
+                danqi = 1;
             }
             else
             {
-                cs5 = cd3;
+                danqi = nDanqiTime;
             }
 
-            cd4 = _player._Car6.nDaoDanTime;
-            if (cd4 <= 0)
+            daodantime = _player._Car6.nDaoDanTime;
+            if (daodantime <= 0)
             {
-                cs2 = 1;
+                daodan = 1;
             }
             else
             {
-                cs2 = 1 - cd4;
+                daodan = 1 - daodantime;
             }
 
-            _player._NowData._jiasu = cs3;
-            _player._NowData._Maxjiasu = cs4;
-            _player._NowData._danqi = cs5;
-            _player._NowData._daodan = cs2;
+            _player._NowData._jiasu = jiasu;
+            _player._NowData._Maxjiasu = Maxjiasu;
+            _player._NowData._danqi = danqi;
+            _player._NowData._daodan = daodan;
 
 
-            _tiao1.transform.localScale = new Vector3(cs3, 1, 1);
-            _tiao2.transform.localScale = new Vector3(cs4, 1, 1);
-            _tiao3.transform.localScale = new Vector3(cs5, 1, 1);
-            _tiao4.transform.localScale = new Vector3(cs2, 1, 1);
+            _tiao1.transform.localScale = new Vector3(jiasu, 1, 1);
+            _tiao2.transform.localScale = new Vector3(Maxjiasu, 1, 1);
+            _tiao3.transform.localScale = new Vector3(danqi, 1, 1);
+            _tiao4.transform.localScale = new Vector3(daodan, 1, 1);
             _biaoti.spriteName = "logo_falali";
             _gold.text = 300000.ToString();
             Car_6.transform.localPosition = new Vector3(0.5f, 0.224f, 1.05f);
@@ -625,8 +625,8 @@ public class GenghuanCar : MonoBehaviour
         GameDataManager _gameDataManager = this.gameObject.GetComponent<GameDataManager>();
         _gameDataManager.Load();
         int CarId = _gameDataManager.gameData._id;
-        int gameId = _gameDataManager.gameData.CarMax;
-        if (CarId < gameId)
+        int carMax = _gameDataManager.gameData.CarMax;
+        if (CarId < carMax)
         {
             _gameDataManager.gameData._id = CarId + 1;
             // Both the saved data and the Player get the new id. RefresUI branches on
@@ -634,7 +634,7 @@ public class GenghuanCar : MonoBehaviour
             // one car's model and logo with another car's stat bars.
             Player.GetInstance().SetPlayerCarId(CarId + 1);
         }
-        else if (CarId == gameId)
+        else if (CarId == carMax)
         {
             _gameDataManager.gameData._id = 1001;
             Player.GetInstance().SetPlayerCarId(1001);
@@ -655,7 +655,7 @@ public class GenghuanCar : MonoBehaviour
         GameDataManager _gameDataManager = this.gameObject.GetComponent<GameDataManager>();
         _gameDataManager.Load();
         int nId = _gameDataManager.gameData._id;
-        int CarId = _gameDataManager.gameData.CarMax;
+        int carMax = _gameDataManager.gameData.CarMax;
         if (nId > 1001)
         {
             _gameDataManager.gameData._id = nId - 1;
@@ -663,8 +663,8 @@ public class GenghuanCar : MonoBehaviour
         }
         else if (nId == 1001)
         {
-            _gameDataManager.gameData._id = CarId;
-            Player.GetInstance().SetPlayerCarId(CarId);
+            _gameDataManager.gameData._id = carMax;
+            Player.GetInstance().SetPlayerCarId(carMax);
         }
         print("当前车辆ID =" + _gameDataManager.gameData._id);
         this.RefresUI();
@@ -895,261 +895,261 @@ public class GenghuanCar : MonoBehaviour
         // initial values of a new CarData.
         CarData _data;
         _data = new CarData();
-        float cd1 = 0;
-        float cd2 = 0;
-        float cd3 = 0;
-        float cd4 = 0;
+        float daodantime = 0;
+        float nJiasu = 0;
+        float nMaxjiasu = 0;
+        float nDanqiTime = 0;
 
         // The scaling in this switch must match Start.
         switch (_player.Id)
         {
             case 1001:
                 // The same rule as in Start: 0.4 or more fills, and only the top is capped.
-                cd2 = _player._Car1.nJiasu / 0.4f;
-                if (cd2 >= 1)
+                nJiasu = _player._Car1.nJiasu / 0.4f;
+                if (nJiasu >= 1)
                 {
                     _data._jiasu = 1;
                 }
                 else
                 {
-                    _data._jiasu = cd2;
+                    _data._jiasu = nJiasu;
                 }
 
-                cd3 = _player._Car1.nMaxjiasu / 700;
-                if (cd3 >= 1)
+                nMaxjiasu = _player._Car1.nMaxjiasu / 700;
+                if (nMaxjiasu >= 1)
                 {
                     _data._Maxjiasu = 1;
                 }
                 else
                 {
-                    _data._Maxjiasu = cd3;
+                    _data._Maxjiasu = nMaxjiasu;
                 }
 
-                cd4 = _player._Car1.nDanQiTime / 15;
-                if (cd4 >= 1)
+                nDanqiTime = _player._Car1.nDanQiTime / 15;
+                if (nDanqiTime >= 1)
                 {
                     _data._danqi = 1;
                 }
                 else
                 {
-                    _data._danqi = cd4;
+                    _data._danqi = nDanqiTime;
                 }
 
                 // The inverted missile rule again: zero or less is full, and 1 minus the cooldown
                 // otherwise, with no lower bound.
-                cd1 = _player._Car1.nDaoDanTime;
-                if (cd1 <= 0)
+                daodantime = _player._Car1.nDaoDanTime;
+                if (daodantime <= 0)
                 {
                     _data._daodan = 1;
                 }
                 else
                 {
-                    _data._daodan = 1 - cd1;
+                    _data._daodan = 1 - daodantime;
                 }
                 break;
             case 1002:
-                cd2 = _player._Car2.nJiasu / 0.4f;
-                if (cd2 >= 1)
+                nJiasu = _player._Car2.nJiasu / 0.4f;
+                if (nJiasu >= 1)
                 {
                     _data._jiasu = 1;
                 }
                 else
                 {
-                    _data._jiasu = cd2;
+                    _data._jiasu = nJiasu;
                 }
 
-                cd3 = _player._Car2.nMaxjiasu / 700;
-                if (cd3 >= 1)
+                nMaxjiasu = _player._Car2.nMaxjiasu / 700;
+                if (nMaxjiasu >= 1)
                 {
                     _data._Maxjiasu = 1;
                 }
                 else
                 {
-                    _data._Maxjiasu = cd3;
+                    _data._Maxjiasu = nMaxjiasu;
                 }
 
-                cd4 = _player._Car2.nDanQiTime / 15;
-                if (cd4 >= 1)
+                nDanqiTime = _player._Car2.nDanQiTime / 15;
+                if (nDanqiTime >= 1)
                 {
                     _data._danqi = 1;
                 }
                 else
                 {
-                    _data._danqi = cd4;
+                    _data._danqi = nDanqiTime;
                 }
 
-                cd1 = _player._Car2.nDaoDanTime;
-                if (cd1 <= 0)
+                daodantime = _player._Car2.nDaoDanTime;
+                if (daodantime <= 0)
                 {
                     _data._daodan = 1;
                 }
                 else
                 {
-                    _data._daodan = 1 - cd1;
+                    _data._daodan = 1 - daodantime;
                 }
                 break;
             case 1003:
-                cd2 = _player._Car3.nJiasu / 0.4f;
-                if (cd2 >= 1)
+                nJiasu = _player._Car3.nJiasu / 0.4f;
+                if (nJiasu >= 1)
                 {
                     _data._jiasu = 1;
                 }
                 else
                 {
-                    _data._jiasu = cd2;
+                    _data._jiasu = nJiasu;
                 }
 
-                cd3 = _player._Car3.nMaxjiasu / 700;
-                if (cd3 >= 1)
+                nMaxjiasu = _player._Car3.nMaxjiasu / 700;
+                if (nMaxjiasu >= 1)
                 {
                     _data._Maxjiasu = 1;
                 }
                 else
                 {
-                    _data._Maxjiasu = cd3;
+                    _data._Maxjiasu = nMaxjiasu;
                 }
 
-                cd4 = _player._Car3.nDanQiTime / 15;
-                if (cd4 >= 1)
+                nDanqiTime = _player._Car3.nDanQiTime / 15;
+                if (nDanqiTime >= 1)
                 {
                     _data._danqi = 1;
                 }
                 else
                 {
-                    _data._danqi = cd4;
+                    _data._danqi = nDanqiTime;
                 }
 
-                cd1 = _player._Car3.nDaoDanTime;
-                if (cd1 <= 0)
+                daodantime = _player._Car3.nDaoDanTime;
+                if (daodantime <= 0)
                 {
                     _data._daodan = 1;
                 }
                 else
                 {
-                    _data._daodan = 1 - cd1;
+                    _data._daodan = 1 - daodantime;
                 }
                 break;
             case 1004:
-                cd2 = _player._Car4.nJiasu / 0.4f;
-                if (cd2 >= 1)
+                nJiasu = _player._Car4.nJiasu / 0.4f;
+                if (nJiasu >= 1)
                 {
                     _data._jiasu = 1;
                 }
                 else
                 {
-                    _data._jiasu = cd2;
+                    _data._jiasu = nJiasu;
                 }
 
-                cd3 = _player._Car4.nMaxjiasu / 700;
-                if (cd3 >= 1)
+                nMaxjiasu = _player._Car4.nMaxjiasu / 700;
+                if (nMaxjiasu >= 1)
                 {
                     _data._Maxjiasu = 1;
                 }
                 else
                 {
-                    _data._Maxjiasu = cd3;
+                    _data._Maxjiasu = nMaxjiasu;
                 }
 
-                cd4 = _player._Car4.nDanQiTime / 15;
-                if (cd4 >= 1)
+                nDanqiTime = _player._Car4.nDanQiTime / 15;
+                if (nDanqiTime >= 1)
                 {
                     _data._danqi = 1;
                 }
                 else
                 {
-                    _data._danqi = cd4;
+                    _data._danqi = nDanqiTime;
                 }
 
-                cd1 = _player._Car4.nDaoDanTime;
-                if (cd1 <= 0)
+                daodantime = _player._Car4.nDaoDanTime;
+                if (daodantime <= 0)
                 {
                     _data._daodan = 1;
                 }
                 else
                 {
-                    _data._daodan = 1 - cd1;
+                    _data._daodan = 1 - daodantime;
                 }
                 break;
             case 1005:
-                cd2 = _player._Car5.nJiasu / 0.4f;
-                if (cd2 >= 1)
+                nJiasu = _player._Car5.nJiasu / 0.4f;
+                if (nJiasu >= 1)
                 {
                     _data._jiasu = 1;
                 }
                 else
                 {
-                    _data._jiasu = cd2;
+                    _data._jiasu = nJiasu;
                 }
 
-                cd3 = _player._Car5.nMaxjiasu / 700;
-                if (cd3 >= 1)
+                nMaxjiasu = _player._Car5.nMaxjiasu / 700;
+                if (nMaxjiasu >= 1)
                 {
                     _data._Maxjiasu = 1;
                 }
                 else
                 {
-                    _data._Maxjiasu = cd3;
+                    _data._Maxjiasu = nMaxjiasu;
                 }
 
-                cd4 = _player._Car5.nDanQiTime / 15;
-                if (cd4 >= 1)
+                nDanqiTime = _player._Car5.nDanQiTime / 15;
+                if (nDanqiTime >= 1)
                 {
                     _data._danqi = 1;
                 }
                 else
                 {
-                    _data._danqi = cd4;
+                    _data._danqi = nDanqiTime;
                 }
 
-                cd1 = _player._Car5.nDaoDanTime;
-                if (cd1 <= 0)
+                daodantime = _player._Car5.nDaoDanTime;
+                if (daodantime <= 0)
                 {
                     _data._daodan = 1;
                 }
                 else
                 {
-                    _data._daodan = 1 - cd1;
+                    _data._daodan = 1 - daodantime;
                 }
                 break;
             case 1006:
-                cd2 = _player._Car6.nJiasu / 0.4f;
-                if (cd2 >= 1)
+                nJiasu = _player._Car6.nJiasu / 0.4f;
+                if (nJiasu >= 1)
                 {
                     _data._jiasu = 1;
                 }
                 else
                 {
-                    _data._jiasu = cd2;
+                    _data._jiasu = nJiasu;
                 }
 
-                cd3 = _player._Car6.nMaxjiasu / 700;
-                if (cd3 >= 1)
+                nMaxjiasu = _player._Car6.nMaxjiasu / 700;
+                if (nMaxjiasu >= 1)
                 {
                     _data._Maxjiasu = 1;
                 }
                 else
                 {
-                    _data._Maxjiasu = cd3;
+                    _data._Maxjiasu = nMaxjiasu;
                 }
 
-                cd4 = _player._Car6.nDanQiTime / 15;
-                if (cd4 >= 1)
+                nDanqiTime = _player._Car6.nDanQiTime / 15;
+                if (nDanqiTime >= 1)
                 {
                     _data._danqi = 1;
                 }
                 else
                 {
-                    _data._danqi = cd4;
+                    _data._danqi = nDanqiTime;
                 }
 
-                cd1 = _player._Car6.nDaoDanTime;
-                if (cd1 <= 0)
+                daodantime = _player._Car6.nDaoDanTime;
+                if (daodantime <= 0)
                 {
                     _data._daodan = 1;
                 }
                 else
                 {
-                    _data._daodan = 1 - cd1;
+                    _data._daodan = 1 - daodantime;
                 }
                 break;
         }
