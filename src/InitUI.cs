@@ -84,8 +84,8 @@ public class InitUI : MonoBehaviour, ISDUILogic {
 	
 	void Start () 
 	{
-		// The winner ticker starts after 20 s. Atcion then re-invokes itself by name every 20 s.
-		Invoke("Atcion",20f);
+		// The winner ticker starts after 20 s. Action then re-invokes itself by name every 20 s.
+		Invoke("Action",20f);
 		Player player = Player.GetInstance();
 
 		if(SingletonNoMono<SystemCaller>.Instance.TouShu_Ctl() == 1)
@@ -261,7 +261,7 @@ public class InitUI : MonoBehaviour, ISDUILogic {
 	/// Ticker: after a 5 s delay it scrolls from x 248 to -800 over 10 s, showing a random name and
 	/// an amount.
 	/// </summary>
-	void Atcion()
+	void Action()
 	{
 		Player player = Player.GetInstance();
 		float from_x = 248f;
@@ -297,7 +297,7 @@ public class InitUI : MonoBehaviour, ISDUILogic {
 		}
 		
 		pos2.transform.localPosition = new Vector3(248f,0,0);
-		Invoke("Atcion",20f);
+		Invoke("Action",20f);
 		// 16 s covers the 5 s delay plus the 10 s scroll. The next cycle starts at 20 s.
 		Invoke("SetClose",16f);
 	}

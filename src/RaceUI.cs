@@ -21,7 +21,7 @@ public class RaceUI : MonoBehaviour, ISDUILogic
     protected Car _car;
     protected CarWheel _wheelFL;
     protected CarWheel _wheelFR;
-    protected CarControl _carContorl;
+    protected CarControl _carControl;
 
     public Texture _steerImg;
     public Vector2 _steerSize;
@@ -215,7 +215,7 @@ public class RaceUI : MonoBehaviour, ISDUILogic
         _car = car.GetComponent<Car>();
         _wheelFL = _car._wheelFL.GetComponent<CarWheel>();
         _wheelFR = _car._wheelFR.GetComponent<CarWheel>();
-        _carContorl = car.GetComponent<CarControl>();
+        _carControl = car.GetComponent<CarControl>();
     }
 #endregion
 
@@ -236,7 +236,7 @@ public class RaceUI : MonoBehaviour, ISDUILogic
         ApplyUISteer();
         ApplyUISpeed();
         ApplyUITime();
-        ApplyUIDirft();
+        ApplyUIDrift();
     }
 
     //实时显示游戏时间
@@ -256,7 +256,7 @@ public class RaceUI : MonoBehaviour, ISDUILogic
 
 
     //实时显示飘逸界面
-    void ApplyUIDirft()
+    void ApplyUIDrift()
     {
         // The drift panel appears above 0.1, with the distance truncated to a whole number.
         float tempDistance = _raceCount.getCurDriftDist();
