@@ -24,7 +24,7 @@ public partial class CarCamAround : MonoBehaviour
     
     public virtual void LateUpdate()
     {
-        if (!(bool)this.target)
+        if (!this.target)
         {
             return;
         }
@@ -39,7 +39,7 @@ public partial class CarCamAround : MonoBehaviour
         num2 = this.wantedRotationAngle;
         // Height eases toward the fixed 1.25 rather than the target's height.
         y = Mathf.Lerp(y, num, this.heightDamping * Time.deltaTime);
-        Quaternion quaternion = Quaternion.Euler((float)0, num2, (float)0);
+        Quaternion quaternion = Quaternion.Euler(0f, num2, 0f);
         Vector3 v3 = this.target.position;
         // Camera sits distance units behind the target along the orbit angle.
         v3 -= quaternion * Vector3.forward * this.distance;

@@ -27,7 +27,7 @@ public partial class FlipbookAnimator : MonoBehaviour
     {
         // Each frame covers one cell, e.g. 3 columns by 1 row gives scale (0.333, 1).
         this.GetComponent<Renderer>().material.SetTextureScale("_MainTex", new Vector2(1f / this.colCount, 1f / this.rowCount));
-        this.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2((float)0, (float)0));
+        this.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", new Vector2(0f, 0f));
     }
     
     // Update is called once per frame

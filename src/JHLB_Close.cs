@@ -99,12 +99,12 @@ public class JHLB_Close : MonoBehaviour
 			button_huodong.normalSprite = "libao_goumai";
 			buy2.normalSprite = "libao_goumai";
 		}
-		else if((int)SingletonNoMono<SystemCaller>.Instance.Buy_Function() == 0)
+		else if(SingletonNoMono<SystemCaller>.Instance.Buy_Function() == 0)
 		{
 			button_huodong.normalSprite = "lingquanniuAYX";
 			buy2.normalSprite = "lingquanniuAYX";
 		}
-		else if((int)SingletonNoMono<SystemCaller>.Instance.Buy_Function() == 2)
+		else if(SingletonNoMono<SystemCaller>.Instance.Buy_Function() == 2)
 		{
 			button_huodong.normalSprite = "lijiqianggou";
 			buy2.normalSprite = "lijiqianggou";

@@ -14,7 +14,7 @@ public partial class Rotate : MonoBehaviour
     public virtual void Start()
     {
         // Random start phase of up to one second's worth of speed, so copies do not spin in step.
-        this.transform.Rotate(this.speed * UnityEngine.Random.Range((float)0, 1f));
+        this.transform.Rotate(this.speed * UnityEngine.Random.Range(0f, 1f));
     }
     
     // Update is called once per frame

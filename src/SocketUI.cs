@@ -27,7 +27,7 @@ public class SocketUI : MonoBehaviour
         if (_count > 0)
         {
             TrackManager.GetInstance()._PlayerCar.GetComponent<LaunchSocket>().Launch();
-            ((TrackManager)TrackManager.GetInstance()).GetComponent<RaceCount>().UseMissileCount++;
+            TrackManager.GetInstance().GetComponent<RaceCount>().UseMissileCount++;
             _count--;
             Player.GetInstance().UseMissileNum();
 
