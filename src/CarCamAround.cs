@@ -33,22 +33,20 @@ public partial class CarCamAround : MonoBehaviour
         this.lastPos = this.target.position;
         this.rot += Time.deltaTime;
         this.wantedRotationAngle = -45 - this.rot * 30;
-        float num = 1.25f;
-        float num2 = this.transform.eulerAngles.y;
+        float wantedHeight = 1.25f;
         float y = this.transform.position.y;
-        num2 = this.wantedRotationAngle;
         // Height eases toward the fixed 1.25 rather than the target's height.
-        y = Mathf.Lerp(y, num, this.heightDamping * Time.deltaTime);
-        Quaternion quaternion = Quaternion.Euler(0f, num2, 0f);
-        Vector3 v3 = this.target.position;
+        y = Mathf.Lerp(y, wantedHeight, this.heightDamping * Time.deltaTime);
+        Quaternion currentRotation = Quaternion.Euler(0f, this.wantedRotationAngle, 0f);
+        Vector3 wantedPosition = this.target.position;
         // Camera sits distance units behind the target along the orbit angle.
-        v3 -= quaternion * Vector3.forward * this.distance;
-        v3.y = y;
-        this.transform.position = Vector3.Lerp(this.transform.position, v3, Time.deltaTime * 10);
-        Vector3 v4 = this.target.position;
+        wantedPosition -= currentRotation * Vector3.forward * this.distance;
+        wantedPosition.y = y;
+        this.transform.position = Vector3.Lerp(this.transform.position, wantedPosition, Time.deltaTime * 10);
+        Vector3 groundPoint = this.target.position;
         // Looks at the target's ground point so pitch ignores the target's height.
-        v4.y = 0;
-        this.transform.LookAt(v4);
+        groundPoint.y = 0;
+        this.transform.LookAt(groundPoint);
     }
     
     public virtual void Main()
