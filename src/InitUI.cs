@@ -201,18 +201,16 @@ public class InitUI : MonoBehaviour, ISDUILogic {
 
 		print(player.Iskey);
 
-		string ke = player.player_name;
 		// Only a null name gets a generated one; an empty string is kept.
-		if(ke == null)//有没有名字
+		if(player.player_name == null)//有没有名字
 		{
 			// Each AiName list is indexed 0 to 21, so every list needs at least 22 entries.
-			string ss = player.AiName1[GetRand()]+player.AiName2[GetRand()]+player.AiName3[GetRand()]+player.AiName4[GetRand()];
-			player.SavePlayerName(ss);
+			string randomName = player.AiName1[GetRand()]+player.AiName2[GetRand()]+player.AiName3[GetRand()]+player.AiName4[GetRand()];
+			player.SavePlayerName(randomName);
 		}
 		else
 		{
-			bool bb = player.LB_MT_TC;
-			if(bb == true)//大礼包免费提速不展示
+			if(player.LB_MT_TC)//大礼包免费提速不展示
 			{
 				if(player.Iskey =="true")
 				{
@@ -249,12 +247,8 @@ public class InitUI : MonoBehaviour, ISDUILogic {
 	}
 	private int GetRand()
 	{
-		int rand = 0;
-
 		// The integer Range excludes the max, giving 0 to 21.
-		rand = UnityEngine.Random.Range(0,22);
-
-		return rand;
+		return UnityEngine.Random.Range(0,22);
 	}
 
 	/// <summary>
@@ -274,8 +268,8 @@ public class InitUI : MonoBehaviour, ISDUILogic {
 		pos.delay = 5f;
 		pos.PlayForward();
 		
-		string ss = player.AiName1[GetRand()]+player.AiName2[GetRand()]+player.AiName3[GetRand()]+player.AiName4[GetRand()];
-		player_name.text = ss;
+		string randomName = player.AiName1[GetRand()]+player.AiName2[GetRand()]+player.AiName3[GetRand()]+player.AiName4[GetRand()];
+		player_name.text = randomName;
 		
 		// The integer Range(1,5) yields 1 to 4, so one branch always sets the amount.
 		int num = UnityEngine.Random.Range(1,5);

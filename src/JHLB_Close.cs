@@ -48,17 +48,16 @@ public class JHLB_Close : MonoBehaviour
 
 		QingKong();
 
-		Player play = Player.GetInstance();
-		if(play.isshow == "false")
+		if(player.isshow == "false")
 		{
 			sprite.spriteName = "libao_29_1";
 		}
-		print(play.isshow);
-		if(play.isshow == "true")
+		print(player.isshow);
+		if(player.isshow == "true")
 		{
 			jiSuDaLiBao.spriteName = "libao_10";
 		}
-		else if(play.isshow == "false")
+		else if(player.isshow == "false")
 		{
 			jiSuDaLiBao.spriteName = "libao_10_1";
 		}

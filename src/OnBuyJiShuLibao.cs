@@ -113,8 +113,7 @@ public class OnBuyJiShuLibao : MonoBehaviour {
 		{
 		
 		Player _player = Player.GetInstance();
-		string whatPlayer = _player.player_name;
-		if(whatPlayer == null)
+		if(_player.player_name == null)
 		{
 			name.transform.localPosition = new Vector3(0f,0f,0f);
 		}
