@@ -21,7 +21,7 @@ public class RankingUI : MonoBehaviour
         {
             Transform car = carList_[i] as Transform;
             string rankStr = (i+1).ToString();
-            string driverStr = car.GetComponent<Car>()._driverName; ;
+            string driverStr = car.GetComponent<Car>()._driverName;
             _textList.Add(rankStr + "."  + driverStr);
         }
     }
