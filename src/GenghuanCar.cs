@@ -639,8 +639,8 @@ public class GenghuanCar : MonoBehaviour
             _gameDataManager.gameData._id = 1001;
             Player.GetInstance().SetPlayerCarId(1001);
         }
-        // RefresUI runs before Save, so the new id reaches storage only after the screen has been
-        // rebuilt.
+        // SetPlayerCarId has already stored the new id, so RefresUI's Load reads it back before
+        // Save writes gameData again.
         this.RefresUI();
         _gameDataManager.Save();
     }
