@@ -460,7 +460,7 @@ public class CarUpgrade : MonoBehaviour {
 	private void GoldLabel()	
 	{
 		Player player = Player.GetInstance(); 
-		CarAttribute data = player.RetuenCarDate(); 
+		CarAttribute data = player.ReturnCarData(); 
 	 
 		LV_1.text 	= 	data.nItemLevel_jiasu.ToString(); 
 		LV_2.text 	= 	data.nItemLevel_Maxjiasu.ToString(); 

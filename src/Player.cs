@@ -153,7 +153,7 @@ public class Player
     }
 
     #region Cars
-    public CarAttribute RetuenCarDate()
+    public CarAttribute ReturnCarData()
     {
         return GetCar(Id);
     }

@@ -68,7 +68,7 @@ public class PlayerTests
         data.Save();
         player = Play.Restart();
         Assert.Equal(1002, player.Id);
-        Assert.Same(player._Car2, player.RetuenCarDate());
+        Assert.Same(player._Car2, player.ReturnCarData());
     }
 
     [Fact]
