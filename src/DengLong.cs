@@ -5,7 +5,6 @@ using UnityEngine;
     {
 		public UIPanel mianfei;
 
-		// Methods
 		private void OnTriggerEnter(Collider colliderInfo)
 		{
 			switch (LayerMask.LayerToName(colliderInfo.gameObject.layer))

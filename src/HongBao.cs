@@ -2,7 +2,6 @@ using UnityEngine;
 
     public class HongBao : Gizmoses
     {
-		// Methods
 		private void OnTriggerEnter(Collider colliderInfo)
 		{
 			switch (LayerMask.LayerToName(colliderInfo.gameObject.layer))
